@@ -696,6 +696,14 @@ public void Attack()
 			fillAmountBoost.transform.GetChild(0).GetComponent<Image>().fillAmount = 1f - time / amount;
 		}
 		fillAmountBoost.SetActive(false);
+		if (boostPower)
+		{
+			boostPower = false;
+		}
+		else
+		{
+			boostMotor = false;
+		}
 	}
 
 	private IEnumerator PowerAM()

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class SpineAM
+{
+	public string name;
+
+	public float speed;
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's MeshRenderer, written for this project: it draws nothing.
+namespace UnityEngine;
+
+public class MeshRenderer : Behaviour
+{
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's Sprite, written for this project: a blank picture.
+namespace UnityEngine;
+
+public class Sprite
+{
+}
