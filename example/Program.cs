@@ -26,6 +26,7 @@ public static class Program
 		Scene scene = new Scene();
 		Player player = scene.player;
 		SkeletonAnimation animation = player.GetComponent<SkeletonAnimation>();
+		scene.Frame();
 		int seen = Engine.objects.Count;
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -59,6 +60,10 @@ public static class Program
 						scene.ui.Revive();
 						break;
 					default:
+						if (!Enum.IsDefined(typeof(KeyCode), words[0]))
+						{
+							throw new ArgumentException(line);
+						}
 						Input.Press(Enum.Parse<KeyCode>(words[0]));
 						break;
 				}
