@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Spine.Unity;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
@@ -223,7 +222,7 @@ public class Player : MonoBehaviour
 		{
 			if (!isPower)
 			{
-				base.transform.localPosition = new Vector3(-5f, base.transform.localPosition.y);
+				transform.localPosition = new Vector3(-5f, transform.localPosition.y);
 			}
 			
 			if (lineRender.activeSelf)
@@ -412,7 +411,7 @@ public void Attack()
 
 	private void Fire1()
 	{
-		Vector3 origin = base.transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
+		Vector3 origin = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
 		Debug.DrawRay(origin, Vector3.right, Color.red, 0.2f);
 		RaycastHit2D hit = Physics2D.Raycast(origin, Vector3.right, gun1.GetValueRange(), mix);
 		if (hit.collider != null)
@@ -426,7 +425,7 @@ public void Attack()
 
 	private void SetPositionLineRender1()
 	{
-		Vector3 v = base.transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
+		Vector3 v = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
 		LineRenderer component = lineRender.GetComponent<LineRenderer>();
 		component.SetPosition(0, v);
 		if (pointContact == Vector2.zero)
@@ -441,27 +440,25 @@ public void Attack()
 
 	private void Fire2()
 	{
-		Vector3 origin = base.transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
+		Vector3 origin = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
 		Debug.DrawRay(origin, Vector3.right, Color.red, 0.2f);
 		RaycastHit2D[] array = Physics2D.RaycastAll(origin, Vector3.right, gun2.GetValueRange(), mix);
-		int num = 0;
 		int num2 = 1;
-		RaycastHit2D[] array2 = array;
-		foreach (RaycastHit2D raycastHit2D in array2)
+		foreach (RaycastHit2D raycastHit2D in array)
 		{
 			GameController.instance.DestroyObject(raycastHit2D.collider.gameObject, 4, num2);
 			num2++;
 		}
-		if (array.Length - num >= 2)
+		if (array.Length >= 2)
 		{
-			ui.Combo(array.Length - num, array[1].point);
+			ui.Combo(array.Length, array[1].point);
 		}
 		bullets2--;
 	}
 
 	private void SetPositionLineRender2()
 	{
-		Vector3 v = base.transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
+		Vector3 v = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
 		LineRenderer component = lineRender.GetComponent<LineRenderer>();
 		component.SetPosition(0, v);
 		if (pointContact == Vector2.zero)
@@ -476,9 +473,9 @@ public void Attack()
 
 	private void Fire3()
 	{
-		Vector3 position = base.transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
-		GameObject gameObject = Instantiate(this.rocket, position, Quaternion.Euler(new Vector3(0f, 0f, 270f))) as GameObject;
-		gameObject.transform.SetParent(base.transform.parent, true);
+		Vector3 position = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
+		GameObject newRocket = Instantiate(rocket, position, Quaternion.Euler(new Vector3(0f, 0f, 270f)));
+		newRocket.transform.SetParent(transform.parent, true);
 		bullets3--;
 	}
 
@@ -725,7 +722,7 @@ public void Attack()
 			{
 				SoundManager.instance.superpower.PlayClip();
 			}
-			GameObject obj = GameController.instance.GetObjectPool(base.transform.position, 10f);
+			GameObject obj = GameController.instance.GetObjectPool(transform.position, 10f);
 			if (obj != null)
 			{
 				isBreak = false;
@@ -826,9 +823,9 @@ public void Attack()
 
 	private void CreateMoto()
 	{
-		GameObject gameObject = Instantiate(moto, transform.position + Vector3.up, Quaternion.identity) as GameObject;
-		gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(1000f, 200f));
-		gameObject.GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(UnityEngine.Random.Range(1f, 1f), UnityEngine.Random.Range(1f, 1f)), new Vector2(UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f)));
+		GameObject newMoto = Instantiate(moto, transform.position + Vector3.up, Quaternion.identity);
+		newMoto.GetComponent<Rigidbody2D>().AddForce(new Vector2(1000f, 200f));
+		newMoto.GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(UnityEngine.Random.Range(1f, 1f), UnityEngine.Random.Range(1f, 1f)), new Vector2(UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.5f, 0.5f)));
 	}
 
 	private IEnumerator Tank()
@@ -881,7 +878,7 @@ public void Attack()
 			{
 				SoundManager.instance.tank.PlayClip();
 			}
-			if (base.transform.position.y <= -1f)
+			if (transform.position.y <= -1f)
 			{
 				GetComponent<MeshRenderer>().enabled = false;
 			}
