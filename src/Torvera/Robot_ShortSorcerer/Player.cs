@@ -205,7 +205,7 @@ public class Player : MonoBehaviour
 		copterfire = CopterFire();
 	}
 
-	bool CheckMouseDown()
+	bool IsPointerOverUI()
 	{
        return EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId);
  	}
@@ -237,7 +237,7 @@ public class Player : MonoBehaviour
 				}
 			}
 			
-			if (Input.GetKeyDown(KeyCode.Space) || ((Input.GetKeyDown(KeyCode.Mouse0) && !CheckMouseDown()) && !isPower))
+			if (Input.GetKeyDown(KeyCode.Space) || ((Input.GetKeyDown(KeyCode.Mouse0) && !IsPointerOverUI()) && !isPower))
 			{
 				timeDoubleClick = 0.2f;
 				if (countJump < 2 && !isTank && (!isMotor || countJump < 1))
@@ -326,25 +326,25 @@ public void Attack()
 		{
 			if (weapon == WeaponName.sword)
 			{
-				int num = UnityEngine.Random.Range(0, attack.Length);
+				int attackIndex = UnityEngine.Random.Range(0, attack.Length);
 				if (GetComponent<Rigidbody2D>().velocity.y < -2f)
 				{
-					num = 0;
+					attackIndex = 0;
 					SoundManager.instance.attack1.PlayClip();
 				}
 				else if (GetComponent<Rigidbody2D>().velocity.y > 2f)
 				{
-					num = 1;
+					attackIndex = 1;
 					SoundManager.instance.attack2.PlayClip();
 				}
 				else
 				{
-					num =2;
+					attackIndex =2;
 					SoundManager.instance.attack3.PlayClip();
 				}
-				GameController.attack = num;
-				_animation.state.SetAnimation(1, attack[num].name, false);
-				_animation.timeScale = attack[num].speed;
+				GameController.attack = attackIndex;
+				_animation.state.SetAnimation(1, attack[attackIndex].name, false);
+				_animation.timeScale = attack[attackIndex].speed;
 				Invoke("DisableAttack", 0.2f);
 			}
 			else if (weapon == WeaponName.shotgun1)
@@ -425,16 +425,16 @@ public void Attack()
 
 	private void SetPositionLineRender1()
 	{
-		Vector3 v = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
-		LineRenderer component = lineRender.GetComponent<LineRenderer>();
-		component.SetPosition(0, v);
+		Vector3 origin = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
+		LineRenderer line = lineRender.GetComponent<LineRenderer>();
+		line.SetPosition(0, origin);
 		if (pointContact == Vector2.zero)
 		{
-			component.SetPosition(1, v + Vector3.right * gun1.GetValueRange());
+			line.SetPosition(1, origin + Vector3.right * gun1.GetValueRange());
 		}
 		else
 		{
-			component.SetPosition(1, new Vector3(pointContact.x, pointContact.y, 0f));
+			line.SetPosition(1, new Vector3(pointContact.x, pointContact.y, 0f));
 		}
 	}
 
@@ -442,32 +442,32 @@ public void Attack()
 	{
 		Vector3 origin = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
 		Debug.DrawRay(origin, Vector3.right, Color.red, 0.2f);
-		RaycastHit2D[] array = Physics2D.RaycastAll(origin, Vector3.right, gun2.GetValueRange(), mix);
-		int num2 = 1;
-		foreach (RaycastHit2D raycastHit2D in array)
+		RaycastHit2D[] hits = Physics2D.RaycastAll(origin, Vector3.right, gun2.GetValueRange(), mix);
+		int comboIndex = 1;
+		foreach (RaycastHit2D hit in hits)
 		{
-			GameController.instance.DestroyObject(raycastHit2D.collider.gameObject, 4, num2);
-			num2++;
+			GameController.instance.DestroyObject(hit.collider.gameObject, 4, comboIndex);
+			comboIndex++;
 		}
-		if (array.Length >= 2)
+		if (hits.Length >= 2)
 		{
-			ui.Combo(array.Length, array[1].point);
+			ui.Combo(hits.Length, hits[1].point);
 		}
 		bullets2--;
 	}
 
 	private void SetPositionLineRender2()
 	{
-		Vector3 v = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
-		LineRenderer component = lineRender.GetComponent<LineRenderer>();
-		component.SetPosition(0, v);
+		Vector3 origin = transform.position + Vector3.up * 1.6f + Vector3.right * 1f + Vector3.forward * 10f;
+		LineRenderer line = lineRender.GetComponent<LineRenderer>();
+		line.SetPosition(0, origin);
 		if (pointContact == Vector2.zero)
 		{
-			component.SetPosition(1, v + Vector3.right * gun2.GetValueRange());
+			line.SetPosition(1, origin + Vector3.right * gun2.GetValueRange());
 		}
 		else
 		{
-			component.SetPosition(1, new Vector3(pointContact.x, pointContact.y, 0f));
+			line.SetPosition(1, new Vector3(pointContact.x, pointContact.y, 0f));
 		}
 	}
 
@@ -1000,8 +1000,8 @@ public void Attack()
 			
 			Vector3 dir = groundHit - origin;
 			dir = dir / 3f;
-			float f18 = UnityEngine.Random.Range(0f, 0.6666667f);
-			origin = origin * (1f - f18) + groundHit * f18;
+			float startFraction = UnityEngine.Random.Range(0f, 0.6666667f);
+			origin = origin * (1f - startFraction) + groundHit * startFraction;
 			l.SetPosition(0,origin);
 			l.SetPosition(1,origin + dir);
 			yield return new WaitForSeconds(0.06f);
